@@ -134,7 +134,7 @@ namespace SocietyAid{
         private void socChatColor_Change(object sender, Decal.Adapter.IndexChangeEventArgs args)
         {
         	try{
-	            Properties.Settings.Default.socChatColor = getChatColor(Int32.Parse(socChatColor.Selected.ToString()));
+	            Properties.Settings.Default.socChatColor = getChatColor(socChatColor.Selected);
 	            Properties.Settings.Default.Save();
 		    } catch(Exception ex){
 		        errorLogging.LogError(errorLogFile, ex);
@@ -145,7 +145,7 @@ namespace SocietyAid{
         private void genChatColor_Change(object sender, Decal.Adapter.IndexChangeEventArgs args)
         {
         	try{
-	            Properties.Settings.Default.genChatColor = getChatColor(Int32.Parse(genChatColor.Selected.ToString()));
+	            Properties.Settings.Default.genChatColor = getChatColor(genChatColor.Selected);
 	            Properties.Settings.Default.Save();
         	} catch(Exception ex){
 		        errorLogging.LogError(errorLogFile, ex);
@@ -156,7 +156,7 @@ namespace SocietyAid{
         private void tradeChatColor_Change(object sender, Decal.Adapter.IndexChangeEventArgs args)
         {
         	try{
-	            Properties.Settings.Default.tradeChatColor = getChatColor(Int32.Parse(tradeChatColor.Selected.ToString()));
+	            Properties.Settings.Default.tradeChatColor = getChatColor(tradeChatColor.Selected);
 	            Properties.Settings.Default.Save();
         	} catch(Exception ex){
 		        errorLogging.LogError(errorLogFile, ex);
@@ -167,7 +167,7 @@ namespace SocietyAid{
         private void lfgChatColor_Change(object sender, Decal.Adapter.IndexChangeEventArgs args)
         {
         	try{
-	            Properties.Settings.Default.lfgChatColor = getChatColor(Int32.Parse(lfgChatColor.Selected.ToString()));
+	            Properties.Settings.Default.lfgChatColor = getChatColor(lfgChatColor.Selected);
 	            Properties.Settings.Default.Save();
         	} catch(Exception ex){
 		        errorLogging.LogError(errorLogFile, ex);
@@ -178,7 +178,7 @@ namespace SocietyAid{
         private void rpChatColor_Change(object sender, Decal.Adapter.IndexChangeEventArgs args)
         {
         	try{
-	            Properties.Settings.Default.rpChatColor = getChatColor(Int32.Parse(rpChatColor.Selected.ToString()));
+	            Properties.Settings.Default.rpChatColor = getChatColor(rpChatColor.Selected);
 	            Properties.Settings.Default.Save();
         	} catch(Exception ex){
 		        errorLogging.LogError(errorLogFile, ex);
@@ -189,7 +189,7 @@ namespace SocietyAid{
         private void allegChatColor_Change(object sender, Decal.Adapter.IndexChangeEventArgs args)
         {
         	try{
-	            Properties.Settings.Default.allegChatColor = getChatColor(Int32.Parse(allegChatColor.Selected.ToString()));
+	            Properties.Settings.Default.allegChatColor = getChatColor(allegChatColor.Selected);
 	            Properties.Settings.Default.Save();
         	} catch(Exception ex){
 		        errorLogging.LogError(errorLogFile, ex);
